@@ -336,9 +336,9 @@ namespace GameStateManagement
 
             // The path is built from the level number twice, once as a folder and once as a file
             // suffix. For example, level 2 and "Enemy1Position" open
-            // Content\DataFiles\level2\Enemy1Position2.xml. A missing file makes XmlReader.Create
+            // Content\DataFiles\level2\Enemy1Position2.xml. A missing file makes OpenStream
             // throw, so every type that loads positions needs a file for every level.
-            XmlReader reader = XmlReader.Create("Content\\DataFiles\\" + "level" + level + "\\" + fileName + level + ".xml", readerSettings);
+            XmlReader reader = XmlReader.Create(TitleContainer.OpenStream("Content\\DataFiles\\" + "level" + level + "\\" + fileName + level + ".xml"), readerSettings);
 
 
             string element;
@@ -1369,7 +1369,7 @@ namespace GameStateManagement
                             sb.Draw(bloodSplat[objects[whichEnemy].currentBloodPosition], new Rectangle((int)(objects[whichEnemy].explodingPosition.X + objects[whichEnemy].objectTextures[0].Width / 4.5),
                                          (int)(objects[whichEnemy].explodingPosition.Y - objects[whichEnemy].objectTextures[0].Height / 1.5),
                                          bloodSplat[objects[whichEnemy].currentBloodPosition].Width, bloodSplat[objects[whichEnemy].currentBloodPosition].Height),
-                                         new Color(254, 254, 254, objects[whichEnemy].bloodAlpha));
+                                         new Color(254, 254, 254, (int)objects[whichEnemy].bloodAlpha));
                         }
                         else
                         {

@@ -155,14 +155,14 @@ namespace GameStateManagement
 
 		/// <summary>
 		/// "A", "X" and "Y" map to items 1, 2 and 3, and any other string does nothing. A buy needs
-		/// status SELL and enough money: with 50 money, a cost of 50 buys the item and leaves 0.
+		/// status DONTHAVE and enough money: with 50 money, a cost of 50 buys the item and leaves 0.
 		/// </summary>
 		public void SetModifier(String buttonPressed)
 		{
 			itemAttributes temp;
 			if ("A" == buttonPressed)
 			{
-				if (Global.attributes[Global.item1InStore].status == SHOPITEMSTATUS.SELL && Global.amountOfMoney >= Global.attributes[Global.item1InStore].cost)
+				if (Global.attributes[Global.item1InStore].status == SHOPITEMSTATUS.DONTHAVE && Global.amountOfMoney >= Global.attributes[Global.item1InStore].cost)
 				{
 					Global.amountOfMoney -= Global.attributes[Global.item1InStore].cost;
 					// Play effect
@@ -187,7 +187,7 @@ namespace GameStateManagement
 
 			else if ("X" == buttonPressed)
 			{
-				if (Global.attributes[Global.item2InStore].status == SHOPITEMSTATUS.SELL && Global.amountOfMoney >= Global.attributes[Global.item2InStore].cost)
+				if (Global.attributes[Global.item2InStore].status == SHOPITEMSTATUS.DONTHAVE && Global.amountOfMoney >= Global.attributes[Global.item2InStore].cost)
 				{
 					Global.amountOfMoney -= Global.attributes[Global.item2InStore].cost;
 					// Play effect
@@ -208,7 +208,7 @@ namespace GameStateManagement
 
 			else if ("Y" == buttonPressed)
 			{
-				if (Global.attributes[Global.item3InStore].status == SHOPITEMSTATUS.SELL && Global.amountOfMoney >= Global.attributes[Global.item3InStore].cost)
+				if (Global.attributes[Global.item3InStore].status == SHOPITEMSTATUS.DONTHAVE && Global.amountOfMoney >= Global.attributes[Global.item3InStore].cost)
 				{
 					// Play effect
 					soundEffectInstances[0].Play();
