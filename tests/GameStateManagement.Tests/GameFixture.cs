@@ -95,6 +95,16 @@ namespace GameStateManagement.Tests
                 Manager.AddScreen(screen, PlayerIndex.One);
         }
 
+        /// <summary>
+        /// The colour the last frame drew at a point of the back buffer.
+        /// </summary>
+        internal Color Pixel(int x, int y)
+        {
+            Color[] pixel = new Color[1];
+            Game.GraphicsDevice.GetBackBufferData(new Rectangle(x, y, 1, 1), pixel, 0, 1);
+            return pixel[0];
+        }
+
         internal T Top<T>() where T : GameScreen
         {
             return Assert.IsType<T>(Manager.GetScreens().Last());
