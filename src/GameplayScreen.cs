@@ -2319,6 +2319,10 @@ namespace GameStateManagement
                                 currentShotCount++;
                             }
                         }
+                        else if (keyboardState.IsKeyUp(Keys.LeftAlt) && true == xButtonDown)
+                        {
+                            xButtonDown = false;
+                        }
                         #endregion
                     }
 

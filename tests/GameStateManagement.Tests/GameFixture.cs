@@ -62,6 +62,41 @@ namespace GameStateManagement.Tests
             return new GameTime(clock, TimeSpan.FromSeconds(seconds));
         }
 
+        internal TimeSpan Now
+        {
+            get { return clock; }
+        }
+
+        /// <summary>
+        /// Runs frames of one screen as the manager runs the top one, with the given input held,
+        /// until the screen removes itself.
+        /// </summary>
+        internal void Play(GameScreen screen, InputState input, int frames)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                GameTime time = Tick();
+                screen.Update(time, false, false);
+                if (!Manager.GetScreens().Contains(screen))
+                    return;
+                screen.HandleInput(input);
+                screen.Draw(time);
+            }
+        }
+
+        /// <summary>
+        /// Starts a new game on the given level and lets the hero fall onto the ground.
+        /// </summary>
+        internal GameplayScreen StartLevel(int level)
+        {
+            GameplayScreen game = new GameplayScreen(false);
+            Reset();
+            Global.currentLevel = level;
+            Manager.AddScreen(game, PlayerIndex.One);
+            Play(game, new InputState(), 90);
+            return game;
+        }
+
         /// <summary>
         /// Runs whole frames of the screen manager: update, then draw.
         /// </summary>
