@@ -93,7 +93,7 @@ namespace GameStateManagement.Tests
             Reset();
             Global.currentLevel = level;
             Manager.AddScreen(game, PlayerIndex.One);
-            Play(game, new InputState(), 90);
+            Play(game, Input.None, 90);
             return game;
         }
 
@@ -163,6 +163,8 @@ namespace GameStateManagement.Tests
     /// </summary>
     static class Input
     {
+        internal static readonly InputState None = new InputState();
+
         internal static InputState Keys(Keys[] now, Keys[] before = null)
         {
             InputState input = new InputState();

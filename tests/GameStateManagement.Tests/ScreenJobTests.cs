@@ -18,16 +18,10 @@ namespace GameStateManagement.Tests
     public class ScreenJobTests
     {
         readonly GameFixture fx;
-        readonly InputState none = new InputState();
 
         public ScreenJobTests(GameFixture fx)
         {
             this.fx = fx;
-        }
-
-        static T F<T>(object target, string name)
-        {
-            return Field.Get<T>(target, name);
         }
 
         static SHOPITEMSTATUS Status(Item item)
@@ -43,8 +37,8 @@ namespace GameStateManagement.Tests
             Global.item1InStore = stock[0];
             Global.item2InStore = stock[1];
             Global.item3InStore = stock[2];
-            F<GameObject>(game, "shops").objects[0].position.X = F<Player>(game, "thePlayer").playerPosition.X;
-            fx.Play(game, none, 1);
+            Field.Get<GameObject>(game, "shops").objects[0].position.X = Field.Get<Player>(game, "thePlayer").playerPosition.X;
+            fx.Play(game, Input.None, 1);
             fx.Play(game, Input.Key(Keys.Up), 1);
             ShopScreen shop = fx.Top<ShopScreen>();
             fx.Frames(35);
@@ -61,12 +55,12 @@ namespace GameStateManagement.Tests
                 shop.HandleInput(Input.Pad(button));
             shop.HandleInput(Input.Pad(Buttons.B));
             fx.Frames(35);
-            fx.Play(game, none, 1);
+            fx.Play(game, Input.None, 1);
         }
 
         static SoundState Sound(ShopScreen shop, int which)
         {
-            return F<SoundEffectInstance[]>(shop, "soundEffectInstances")[which].State;
+            return Field.Get<SoundEffectInstance[]>(shop, "soundEffectInstances")[which].State;
         }
 
         [Fact]
@@ -75,7 +69,7 @@ namespace GameStateManagement.Tests
             fx.Do(() =>
             {
                 GameplayScreen game = fx.StartLevel(1);
-                Player hero = F<Player>(game, "thePlayer");
+                Player hero = Field.Get<Player>(game, "thePlayer");
                 Assert.Equal(3, new[] { Global.item1InStore, Global.item2InStore, Global.item3InStore }.Distinct().Count());
 
                 // Too little money: the money stays and the decline sound plays.
@@ -94,7 +88,7 @@ namespace GameStateManagement.Tests
                 Assert.Equal(17000, Global.amountOfMoney);
                 Assert.Equal(575, hero.speedArray[0]);
                 Assert.Equal(12, hero.jumpSpeed[0]);
-                Assert.Equal(10, F<int>(game, "MAXYSPEED"));
+                Assert.Equal(10, Field.Get<int>(game, "MAXYSPEED"));
                 Assert.Equal(SHOPITEMSTATUS.APPLIED, Status(Item.SPEED));
 
                 // An applied item is not sold again, and its effect is not applied twice.
@@ -109,28 +103,28 @@ namespace GameStateManagement.Tests
                 Assert.Equal(SHOPITEMSTATUS.DONTHAVE, Status(Item.DIETPILL));
                 Assert.Equal(SHOPITEMSTATUS.DONTHAVE, Status(Item.CLEARENEMIES));
                 foreach (string name in new[] { "enemies1", "enemies2", "enemies3", "enemies4", "enemies5" })
-                    Assert.DoesNotContain(F<GameObject>(game, name).objects, o => o.stillAlive);
-                Assert.Equal(0.5f, F<float>(game, "giantScale"));
+                    Assert.DoesNotContain(Field.Get<GameObject>(game, name).objects, o => o.stillAlive);
+                Assert.Equal(0.5f, Field.Get<float>(game, "giantScale"));
 
                 // Giant: touching an enemy costs 25 and does not knock the hero back.
-                fx.Play(game, none, 70);
+                fx.Play(game, Input.None, 70);
                 Global.amountOfMoney = 200;
                 Field.Set(game, "scrollingBackgroundSpeed", 100f);
-                GameObject enemies6 = F<GameObject>(game, "enemies6");
+                GameObject enemies6 = Field.Get<GameObject>(game, "enemies6");
                 enemies6.objects[0].stillAlive = true;
                 enemies6.objects[0].position = new Vector2(650, 600);
-                F<GameObject>(game, "enemies1").objects[0].stillAlive = true;
-                F<GameObject>(game, "enemies1").objects[0].position = new Vector2(650, 600);
-                fx.Play(game, none, 1);
+                Field.Get<GameObject>(game, "enemies1").objects[0].stillAlive = true;
+                Field.Get<GameObject>(game, "enemies1").objects[0].position = new Vector2(650, 600);
+                fx.Play(game, Input.None, 1);
                 Assert.Equal(175, Global.amountOfMoney);
-                Assert.True(F<float>(game, "scrollingBackgroundSpeed") > 0);
+                Assert.True(Field.Get<float>(game, "scrollingBackgroundSpeed") > 0);
 
                 // Long range: shoes fly 600 instead of 350.
                 Global.amountOfMoney = 5000;
                 Buy(game, OpenShop(game, Item.LONGRANGE, Item.DIETPILL, Item.CLEARENEMIES), Buttons.A);
-                fx.Play(game, none, 30);
+                fx.Play(game, Input.None, 30);
                 fx.Play(game, Input.Key(Keys.LeftAlt), 20);
-                Assert.Contains(F<GameObject>(game, "shoes").objects, s => s.stillAlive && s.maxDistance == 600);
+                Assert.Contains(Field.Get<GameObject>(game, "shoes").objects, s => s.stillAlive && s.maxDistance == 600);
             });
         }
 
@@ -177,11 +171,11 @@ namespace GameStateManagement.Tests
             fx.Do(() =>
             {
                 GameplayScreen game = fx.StartLevel(2);
-                fx.Play(game, none, 1);
+                fx.Play(game, Input.None, 1);
                 Assert.IsType<GameplayScreen>(fx.Manager.GetScreens().Last());
 
                 Field.Set(game, "currentLevelXPosition", 2001);
-                fx.Play(game, none, 1);
+                fx.Play(game, Input.None, 1);
                 PurchaseScreen purchase = fx.Top<PurchaseScreen>();
 
                 // A pressed since before the screen opened does nothing until it is let go.
@@ -198,7 +192,7 @@ namespace GameStateManagement.Tests
                 purchase.HandleInput(Input.Pad(Buttons.B));
                 Assert.True(Global.purchaseScreenVisited);
                 fx.Frames(40);
-                fx.Play(game, none, 2);
+                fx.Play(game, Input.None, 2);
                 Assert.IsType<GameplayScreen>(fx.Manager.GetScreens().Last());
             });
         }
@@ -215,7 +209,7 @@ namespace GameStateManagement.Tests
                 Global.e3met = true;
                 Global.attributes[Item.SPEED] = new itemAttributes { status = SHOPITEMSTATUS.HAVE, cost = 1000 };
                 Field.Set(game, "currentLevelXPosition", 117001);
-                fx.Play(game, none, 400);
+                fx.Play(game, Input.None, 400);
 
                 // Continue after a fresh start: level, money, enemies met and the upgrade return.
                 fx.Reset(new BackgroundScreen(), new MainMenuScreen());
@@ -229,7 +223,7 @@ namespace GameStateManagement.Tests
                 Assert.Equal(1234, Global.amountOfMoney);
                 Assert.True(Global.e3met);
                 Assert.Equal(SHOPITEMSTATUS.APPLIED, Status(Item.SPEED));
-                Assert.Equal(575, F<Player>(game, "thePlayer").speedArray[0]);
+                Assert.Equal(575, Field.Get<Player>(game, "thePlayer").speedArray[0]);
 
                 // A save that cannot be read counts as none: play starts on level 1.
                 File.WriteAllText(Path.Combine(folder, "StorageDemo", "savegame.sav"), "not a save");
@@ -251,15 +245,15 @@ namespace GameStateManagement.Tests
             {
                 GameplayScreen game = fx.StartLevel(6);
                 Guide.IsTrialMode = false;
-                GameObject witch = F<GameObject>(game, "enemies6");
+                GameObject witch = Field.Get<GameObject>(game, "enemies6");
 
                 // Pattern 1: she patrols and throws at the hero after each warning.
                 Field.Set(game, "witchState", 1);
                 Field.Set(game, "stateChangeTimer", fx.Now);
                 float x = witch.objects[0].position.X;
-                fx.Play(game, none, 240);
+                fx.Play(game, Input.None, 240);
                 Assert.NotEqual(x, witch.objects[0].position.X);
-                Assert.True(F<int>(F<GameObject>(game, "enemy6Weapons2"), "activeWeaponCounter") > 0);
+                Assert.True(Field.Get<int>(Field.Get<GameObject>(game, "enemy6Weapons2"), "activeWeaponCounter") > 0);
 
                 // Every 15 seconds she draws pattern 2 (three throws a second from above) or 3
                 // (she moves right and the world scrolls at 500).
@@ -268,37 +262,37 @@ namespace GameStateManagement.Tests
                 {
                     Field.Set(game, "stateChangeTimer", fx.Now - TimeSpan.FromSeconds(16));
                     x = witch.objects[0].position.X;
-                    int thrown = F<int>(F<GameObject>(game, "enemy6Weapons1"), "activeWeaponCounter");
-                    fx.Play(game, none, 70);
-                    int state = F<int>(game, "witchState");
+                    int thrown = Field.Get<int>(Field.Get<GameObject>(game, "enemy6Weapons1"), "activeWeaponCounter");
+                    fx.Play(game, Input.None, 70);
+                    int state = Field.Get<int>(game, "witchState");
                     seen[state] = true;
-                    int thrownNow = F<int>(F<GameObject>(game, "enemy6Weapons1"), "activeWeaponCounter") - thrown;
+                    int thrownNow = Field.Get<int>(Field.Get<GameObject>(game, "enemy6Weapons1"), "activeWeaponCounter") - thrown;
                     if (state == 2)
                         Assert.True(thrownNow > 0 && thrownNow % 3 == 0, thrownNow.ToString());
                     else if (state == 3)
                     {
                         Assert.True(witch.objects[0].position.X > x || x >= 1000);
-                        Assert.Equal(500, F<float>(game, "scrollingBackgroundSpeed"));
+                        Assert.Equal(500, Field.Get<float>(game, "scrollingBackgroundSpeed"));
                     }
                 }
 
                 // Her energy marks: life / 10 + 1 of them, from x 325 every 50.
-                fx.Play(game, none, 1);
+                fx.Play(game, Input.None, 1);
                 Assert.Equal(new Color(40, 40, 40), fx.Pixel(325 + 50 * 10 + 20, 620));
                 witch.objects[0].remainingLife = 1;
-                fx.Play(game, none, 1);
+                fx.Play(game, Input.None, 1);
                 Assert.NotEqual(new Color(40, 40, 40), fx.Pixel(325 + 50 * 10 + 20, 620));
 
                 // A shoe finishes her: she bursts, the level is done, then the credits and the end story.
                 Field.Set(game, "witchState", 1);
                 Field.Set(game, "stateChangeTimer", fx.Now);
                 witch.objects[0].position = new Vector2(500, 600);
-                F<GameObject>(game, "shoes").CreateNewObject(480, 560, true, 350, 1000);
-                fx.Play(game, none, 110);
+                Field.Get<GameObject>(game, "shoes").CreateNewObject(480, 560, true, 350, 1000);
+                fx.Play(game, Input.None, 110);
                 Assert.False(witch.objects[0].stillAlive);
-                Assert.True(F<bool>(game, "levelDone"));
-                fx.Play(game, none, 300);
-                Assert.True(F<bool>(game, "drawCredits"));
+                Assert.True(Field.Get<bool>(game, "levelDone"));
+                fx.Play(game, Input.None, 300);
+                Assert.True(Field.Get<bool>(game, "drawCredits"));
                 fx.Top<EndStoryScreen>();
             });
         }
@@ -310,27 +304,27 @@ namespace GameStateManagement.Tests
             {
                 fx.Reset(new EndStoryScreen());
                 EndStoryScreen story = fx.Top<EndStoryScreen>();
-                fx.Play(story, none, 1);
+                fx.Play(story, Input.None, 1);
 
                 // A turns a page; held, it turns no other until a quarter second has passed.
                 fx.Play(story, Input.Pad(Buttons.A), 1);
-                Assert.Equal(1, F<int>(story, "pageNumber"));
+                Assert.Equal(1, Field.Get<int>(story, "pageNumber"));
                 fx.Play(story, Input.Pad(Buttons.A), 5);
-                Assert.Equal(1, F<int>(story, "pageNumber"));
+                Assert.Equal(1, Field.Get<int>(story, "pageNumber"));
 
                 // Left alone, a page turns after six seconds.
-                fx.Play(story, none, 350);
-                Assert.Equal(1, F<int>(story, "pageNumber"));
-                fx.Play(story, none, 20);
-                Assert.Equal(2, F<int>(story, "pageNumber"));
+                fx.Play(story, Input.None, 350);
+                Assert.Equal(1, Field.Get<int>(story, "pageNumber"));
+                fx.Play(story, Input.None, 20);
+                Assert.Equal(2, Field.Get<int>(story, "pageNumber"));
 
                 for (int page = 2; page < 10; page++)
                 {
-                    fx.Play(story, none, 20);
+                    fx.Play(story, Input.None, 20);
                     fx.Play(story, Input.Pad(Buttons.A), 1);
                 }
                 Assert.True(story.IsExiting);
-                fx.Play(story, none, 40);
+                fx.Play(story, Input.None, 40);
                 Assert.Empty(fx.Manager.GetScreens());
             });
         }
