@@ -179,7 +179,7 @@ namespace GameStateManagement
 
                 
             }
-            else
+            else if (gamePadState.IsButtonUp(Buttons.A))
             {
                 aButtonDown = false;
             }

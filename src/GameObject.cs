@@ -166,9 +166,8 @@ namespace GameStateManagement
                 objects[i].lastAnimationFrame = false;
                 objects[i].bloodDrawn = false;
                 objects[i].bloodScale = 0F;
-                // Next(0, 2) only ever returns 0 or 1, so the third blood texture is loaded but
-                // never chosen here.
-                objects[i].currentBloodPosition = rNumber.Next(0, 2);
+                // Next excludes its upper bound, so 3 lets any of the three blood textures be chosen.
+                objects[i].currentBloodPosition = rNumber.Next(0, 3);
                 objects[i].explodingPosition = new Vector2();
             }
             // The type is stored as the enum name, for example "enemy1". Every type check in the
@@ -332,13 +331,14 @@ namespace GameStateManagement
             readerSettings.ConformanceLevel = ConformanceLevel.Fragment;
             readerSettings.IgnoreWhitespace = true;
             readerSettings.IgnoreComments = true;
+            readerSettings.CloseInput = true;
 
 
             // The path is built from the level number twice, once as a folder and once as a file
             // suffix. For example, level 2 and "Enemy1Position" open
             // Content\DataFiles\level2\Enemy1Position2.xml. A missing file makes OpenStream
             // throw, so every type that loads positions needs a file for every level.
-            XmlReader reader = XmlReader.Create(TitleContainer.OpenStream("Content\\DataFiles\\" + "level" + level + "\\" + fileName + level + ".xml"), readerSettings);
+            using XmlReader reader = XmlReader.Create(TitleContainer.OpenStream("Content\\DataFiles\\" + "level" + level + "\\" + fileName + level + ".xml"), readerSettings);
 
 
             string element;
@@ -934,7 +934,7 @@ namespace GameStateManagement
                             else
                             {
                                 objects[whichEnemy].facing = 1;
-                                index = spriteSheet.GetIndex("sumoman_left_idle_f1");
+                                index = spriteSheet.GetIndex("sumoman_right_idle_f1");
                             }
                             index += ((int)(time * speed)) % frames;
                         }
@@ -1139,7 +1139,7 @@ namespace GameStateManagement
                                 }
                             }
                         }
-                        if (typeOfObject == objectType.enemy3.ToString())
+                        else if (typeOfObject == objectType.enemy3.ToString())
                         {
                             if (objects[whichEnemy].actionSpeed < gameTime.TotalGameTime.TotalSeconds -
                                 objects[whichEnemy].lastAction.TotalSeconds && !objects[whichEnemy].exploding)

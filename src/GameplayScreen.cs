@@ -520,8 +520,8 @@ namespace GameStateManagement
 
                 #region skate itemsection
                 // A purchased upgrade arrives as HAVE and is switched to APPLIED here, so its
-                // effect is applied exactly once. Speed and High Jump change the player's arrays,
-                // which a new Player after a death or level load does not carry over.
+                // effect is applied exactly once. LoadLevelData gives Speed, High Jump and Feather
+                // Fall back to the new Player after a death or level load.
                 if (SHOPITEMSTATUS.HAVE == Global.attributes[Global.SHOPITEMS.SPEED].status)
                 {
                     itemAttributes im = Global.attributes[Global.SHOPITEMS.SPEED];
@@ -1271,7 +1271,7 @@ namespace GameStateManagement
                     }
 
                     enemy6Weapons1.UpdateSpecificWeapon(gameTime, new Vector2(-scrollingBackgroundSpeed, enemyWeaponSpeed * 2), new Vector2(1, 1), i, false);
-                    enemy6Weapons2.UpdateSpecificWeapon(gameTime, new Vector2(enemyWeaponSpeed + 200 + enemy6Weapons2.GetMovementDirection(i) * -1 * scrollingBackgroundSpeed * 2, 0), new Vector2(enemy1Weapons.GetMovementDirection(i), 0), i, false);
+                    enemy6Weapons2.UpdateSpecificWeapon(gameTime, new Vector2(enemyWeaponSpeed + 200 + enemy6Weapons2.GetMovementDirection(i) * -1 * scrollingBackgroundSpeed * 2, 0), new Vector2(enemy6Weapons2.GetMovementDirection(i), 0), i, false);
 
                     enemy5Weapons.UpdateSpecificWeapon(gameTime, new Vector2(enemyWeaponSpeed + enemy5Weapons.GetMovementDirection(i) * -1 * scrollingBackgroundSpeed * 2, 0), new Vector2(enemy5Weapons.GetMovementDirection(i), 0), i, false);
 
@@ -1373,7 +1373,10 @@ namespace GameStateManagement
                         isInvincible = true;
                         enemy6Weapons2.inflictDamageSpecific(1,i);
                         thePlayer.Eat(1);
-                        soundEffects[4].Play();
+                        if (Global.soundEffectOn)
+                        {
+                            soundEffects[4].Play();
+                        }
 
                     }
 
@@ -1687,7 +1690,7 @@ namespace GameStateManagement
                         enemies4.SetThrowNowFLag(i);
                     }
 
-                    if (enemies4.DetectCollisionSpecific(thePlayer.mainBoundingBox,i))
+                    if (enemies4.DetectCollisionSpecific(thePlayer.mainBoundingBox,i) && false == isInvincible)
                     {
                         isInvincible = true;
 
@@ -2933,6 +2936,17 @@ namespace GameStateManagement
             backgroundPosition2 = new Vector2(1280, 0);
             backgroundPosition1 = new Vector2(0, 0);
 
+            // A reload after a death first releases the sound instances of the last load.
+            if (null != musicInstance)
+            {
+                musicInstance.Dispose();
+                foreach (SoundEffectInstance instance in soundEffectInstances)
+                {
+                    if (null != instance)
+                        instance.Dispose();
+                }
+            }
+
             soundEffectInstances = new SoundEffectInstance[16];
             soundEffects = new SoundEffect[16];
 
@@ -3317,6 +3331,23 @@ namespace GameStateManagement
 
             }
 
+            // The new player and screen start without the bought upgrades, so the applied ones
+            // are given back here.
+            if (SHOPITEMSTATUS.APPLIED == Global.attributes[Global.SHOPITEMS.SPEED].status)
+            {
+                thePlayer.SetSpeedArray();
+            }
+
+            if (SHOPITEMSTATUS.APPLIED == Global.attributes[Global.SHOPITEMS.HIGHJUMP].status)
+            {
+                thePlayer.SetJumpSpeedArray();
+            }
+
+            if (SHOPITEMSTATUS.APPLIED == Global.attributes[Global.SHOPITEMS.FEATHERFALL].status)
+            {
+                MAXYSPEED = 10;
+            }
+
             #region Preserving game logic
             // A saved restart point shifts every world object and the progress counter by the same
             // X, so the level resumes aligned. Shoes, projectiles and the boss-independent objects
@@ -3416,7 +3447,7 @@ namespace GameStateManagement
                 // Wait for the WaitHandle to become signaled.
                 result.AsyncWaitHandle.WaitOne();
 
-                StorageContainer container = device.EndOpenContainer(result);
+                using StorageContainer container = device.EndOpenContainer(result);
 
                 // Close the wait handle.
                 result.AsyncWaitHandle.Close();
@@ -3429,7 +3460,7 @@ namespace GameStateManagement
                     container.DeleteFile(filename);
 
                 // Create the file.
-                Stream stream = container.CreateFile(filename);
+                using Stream stream = container.CreateFile(filename);
 
                 // Convert the object to XML data and put it in the stream.
                 XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));

@@ -42,6 +42,7 @@ namespace GameStateManagement
             readerSettings.ConformanceLevel = ConformanceLevel.Fragment;
             readerSettings.IgnoreWhitespace = true;
             readerSettings.IgnoreComments = true;
+            readerSettings.CloseInput = true;
 
             using (XmlReader reader = XmlReader.Create(TitleContainer.OpenStream("Content\\DataFiles\\" + "level" + level + "\\" + "platformPosition" + level + ".xml"), readerSettings))
             {

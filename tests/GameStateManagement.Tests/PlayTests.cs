@@ -160,7 +160,15 @@ namespace GameStateManagement.Tests
                 Field.Get<GameObject>(game, "enemies4").objects[0].position = new Vector2(650, 600);
                 fx.Play(game, Input.None, 1);
                 Assert.Equal(20, Global.amountOfMoney);
-                fx.Play(game, Input.None, 70);
+
+                // In the second of invincibility after a touch, another touch costs nothing; after
+                // it, it costs again.
+                Global.amountOfMoney = 120;
+                Field.Get<GameObject>(game, "enemies4").objects[1].position = new Vector2(650, 600);
+                fx.Play(game, Input.None, 1);
+                Assert.Equal(120, Global.amountOfMoney);
+                fx.Play(game, Input.None, 140);
+                Assert.Equal(70, Global.amountOfMoney);
 
                 // Past weight 5 the hero bursts, and when the burst is over he dies.
                 hero.weight = 5;

@@ -96,6 +96,13 @@ namespace GameStateManagement.Tests
                 Assert.Equal(17000, Global.amountOfMoney);
                 Assert.Equal(575, hero.speedArray[0]);
 
+                // They outlast a death, which rebuilds the hero.
+                hero.playerPosition.Y = 1001;
+                fx.Play(game, Input.None, 120);
+                hero = Field.Get<Player>(game, "thePlayer");
+                Assert.Equal(575, hero.speedArray[0]);
+                Assert.Equal(12, hero.jumpSpeed[0]);
+
                 // Diet pill and clear enemies work and go back on sale; giant enlarges the hero.
                 hero.weight = 3;
                 Buy(game, OpenShop(game, Item.DIETPILL, Item.CLEARENEMIES, Item.GIANT), Buttons.A, Buttons.X, Buttons.Y);
@@ -253,7 +260,15 @@ namespace GameStateManagement.Tests
                 float x = witch.objects[0].position.X;
                 fx.Play(game, Input.None, 240);
                 Assert.NotEqual(x, witch.objects[0].position.X);
-                Assert.True(Field.Get<int>(Field.Get<GameObject>(game, "enemy6Weapons2"), "activeWeaponCounter") > 0);
+                GameObject shots = Field.Get<GameObject>(game, "enemy6Weapons2");
+                Assert.True(Field.Get<int>(shots, "activeWeaponCounter") > 0);
+
+                // Facing right, left of the hero, she throws to the right.
+                shots.StartThrow(new Vector2(300, 400), 640, 100, GameObject.objectType.enemy7, 1);
+                int shot = Field.Get<int>(shots, "activeWeaponCounter") - 1;
+                x = shots.objects[shot].position.X;
+                fx.Play(game, Input.None, 5);
+                Assert.True(shots.objects[shot].position.X > x);
 
                 // Every 15 seconds she draws pattern 2 (three throws a second from above) or 3
                 // (she moves right and the world scrolls at 500).
@@ -306,16 +321,16 @@ namespace GameStateManagement.Tests
                 EndStoryScreen story = fx.Top<EndStoryScreen>();
                 fx.Play(story, Input.None, 1);
 
-                // A turns a page; held, it turns no other until a quarter second has passed.
+                // A turns a page; held for half a second, it turns no other.
                 fx.Play(story, Input.Pad(Buttons.A), 1);
                 Assert.Equal(1, Field.Get<int>(story, "pageNumber"));
-                fx.Play(story, Input.Pad(Buttons.A), 5);
+                fx.Play(story, Input.Pad(Buttons.A), 30);
                 Assert.Equal(1, Field.Get<int>(story, "pageNumber"));
 
                 // Left alone, a page turns after six seconds.
-                fx.Play(story, Input.None, 350);
+                fx.Play(story, Input.None, 320);
                 Assert.Equal(1, Field.Get<int>(story, "pageNumber"));
-                fx.Play(story, Input.None, 20);
+                fx.Play(story, Input.None, 30);
                 Assert.Equal(2, Field.Get<int>(story, "pageNumber"));
 
                 for (int page = 2; page < 10; page++)
