@@ -950,8 +950,6 @@ namespace GameStateManagement
                     }
                 }
 
-                #region Preserving game logic
-
                 // The player drifts 2 px per frame against the scroll, which shows the run
                 // direction. The drift is clamped to 300..900. On level 6 the player is pinned at
                 // X = 400.
@@ -982,8 +980,6 @@ namespace GameStateManagement
                         thePlayer.playerPosition.X = 400;
                     }
                 }
-
-            #endregion Preserving game logic
 
                 // Landing is tested only while moving down. The feet snap to a platform top only
                 // when they are between that platform's top and bottom, so a jump rising through a
@@ -1186,13 +1182,11 @@ namespace GameStateManagement
                             if (Global.currentLevel > 2)
                                 Global.currentLevel = 2;
                         }
-                        #region Fixing old design
                         currentLevelXPosition = 0;
                         // This screen is removed first. The new screen is built with a load
                         // requested, so its starting state comes from Global.DoLoadGame and not
                         // from these fields.
                         this.ScreenManager.RemoveScreen(this);
-                        #endregion Fixing old design
                         LoadingScreen.Load(ScreenManager, true, ControllingPlayer, false, new GameplayScreen(true));
 
                     }
@@ -3348,7 +3342,6 @@ namespace GameStateManagement
                 MAXYSPEED = 10;
             }
 
-            #region Preserving game logic
             // A saved restart point shifts every world object and the progress counter by the same
             // X, so the level resumes aligned. Shoes, projectiles and the boss-independent objects
             // are not shifted.
@@ -3373,7 +3366,6 @@ namespace GameStateManagement
 
                 currentLevelXPosition = (int)(Global.currentCheckPointPosition.X);
             }
-            #endregion Preserving game logic
 
         }
         /// <summary>
