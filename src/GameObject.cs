@@ -1192,7 +1192,7 @@ namespace GameStateManagement
 
                                 if (objects[whichEnemy].startAnimation)
                                 {
-                                    index += ((int)(time * speed) % frames);;
+                                    index += ((int)(time * speed) % frames);
                                     if (((frames - 1) == (int)(time * speed) % frames))
                                     {
                                         objects[whichEnemy].lastAnimationFrame = true;

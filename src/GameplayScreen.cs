@@ -1066,7 +1066,7 @@ namespace GameStateManagement
                     jumpFinished = true;
                     fallFinished = true;
                     fallStarted = false;
-                    Global.amountOfMoney = (int)((float)Global.amountOfMoney * .75f);
+                    Global.amountOfMoney = (int)(Global.amountOfMoney * .75f);
                     playerYSpeed = 0;
                     thePlayer.playerPosition.Y = 100;
 
@@ -2627,7 +2627,7 @@ namespace GameStateManagement
                     // it flicker.
                     if (false == drawnLast)
                     {
-                        thePlayer.Draw(spriteBatch, gameTime, !jumpFinished, 0 == scrollingBackgroundSpeed ? true : false, facingRight, shooting, skidding, giantScale);
+                        thePlayer.Draw(spriteBatch, gameTime, !jumpFinished, 0 == scrollingBackgroundSpeed, facingRight, shooting, skidding, giantScale);
                         drawnLast = true;
                     }
                     else
@@ -2638,7 +2638,7 @@ namespace GameStateManagement
                 }
                 else
                 {
-                    thePlayer.Draw(spriteBatch, gameTime, !jumpFinished, 0 == scrollingBackgroundSpeed ? true : false, facingRight, shooting, skidding, giantScale);
+                    thePlayer.Draw(spriteBatch, gameTime, !jumpFinished, 0 == scrollingBackgroundSpeed, facingRight, shooting, skidding, giantScale);
                 }
 
 
@@ -2790,7 +2790,7 @@ namespace GameStateManagement
                     }
                 }
 
-                thePlayer.Draw(spriteBatch, gameTime, !jumpFinished, 0 == scrollingBackgroundSpeed ? true : false, facingRight, shooting, skidding, giantScale);
+                thePlayer.Draw(spriteBatch, gameTime, !jumpFinished, 0 == scrollingBackgroundSpeed, facingRight, shooting, skidding, giantScale);
             }
 
 

@@ -358,15 +358,15 @@ namespace GameStateManagement
                     {
                         // Cycles 10 frames, so each weight's stand set must hold 10 consecutive
                         // sprite sheet entries.
-                        spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerStand1"));
+                        spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerStand1");
                     }
                     else if (2 == weight || 3 == weight)
                     {
-                        spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerStand1"));
+                        spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerStand1");
                     }
                     else
                     {
-                        spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("fatPlayerStand1"));
+                        spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayerStand1");
                     }
                 }
             }
@@ -400,7 +400,7 @@ namespace GameStateManagement
                             {
                                 // Cycles 8 frames, so each shoot and run set must hold 8
                                 // consecutive sprite sheet entries.
-                                spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerShoot1"));
+                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerShoot1");
                             }                            
                         }
                         else
@@ -415,7 +415,7 @@ namespace GameStateManagement
                             }
                             else
                             {
-                                spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayer1"));
+                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayer1");
                             }
                         }
                     }
@@ -445,7 +445,7 @@ namespace GameStateManagement
                             else
                             {
                                 //Ready to play shooting sprites
-                                spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerShoot1"));
+                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerShoot1");
                             }
                         }
                         else
@@ -458,7 +458,7 @@ namespace GameStateManagement
                             else
                             {
                                 //Ready to play running sprites
-                                spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("mediumPlayer1"));
+                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayer1");
                             }
                         }                        
                     }
@@ -488,7 +488,7 @@ namespace GameStateManagement
                             }
                             else
                             {
-                                spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("fatPlayerShoot1"));
+                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayerShoot1");
                             }
                         }
                         else
@@ -500,7 +500,7 @@ namespace GameStateManagement
                             }
                             else
                             {
-                                spriteIndex += ((((int)(elapsedTime * frameRate))) % numberOfFrame + spriteSheet.GetIndex("fatPlayer1"));
+                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayer1");
                             }
                         }
                     }
@@ -514,17 +514,17 @@ namespace GameStateManagement
                 {                                           //boundingrect         //GetCorner   //COLOR         //rotattion //origin                            //how to draw       //layerdepth                  
                     // The four quarters move diagonally away from the position by explosionOffset
                     // on each axis, each quarter drawn at 45x75.
-                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)((playerPosition.X - explosionOffset.X)), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopLeftExplode"))), Color.White, 0, new Vector2(0, 150), SpriteEffects.None, 0);
-                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)((playerPosition.X + explosionOffset.X)), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopRightExplode"))), Color.White, 0, new Vector2(0, 150), SpriteEffects.None, 0);
-                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)((playerPosition.X - explosionOffset.X)), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomLeftExplode"))), Color.White, 0, new Vector2(0,150), SpriteEffects.None, 0);
-                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)((playerPosition.X + explosionOffset.X)), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomRightExplode"))), Color.White, 0, new Vector2(0,150), SpriteEffects.None,0);
+                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)(playerPosition.X - explosionOffset.X), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopLeftExplode")), Color.White, 0, new Vector2(0, 150), SpriteEffects.None, 0);
+                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)(playerPosition.X + explosionOffset.X), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopRightExplode")), Color.White, 0, new Vector2(0, 150), SpriteEffects.None, 0);
+                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)(playerPosition.X - explosionOffset.X), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomLeftExplode")), Color.White, 0, new Vector2(0,150), SpriteEffects.None, 0);
+                    sb.Draw(spriteSheet.Texture,         new Rectangle((int)(playerPosition.X + explosionOffset.X), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomRightExplode")), Color.White, 0, new Vector2(0,150), SpriteEffects.None,0);
                 }
                 else
                 {
-                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)((playerPosition.X - explosionOffset.X)), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopLeftExplode"))), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
-                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)((playerPosition.X + explosionOffset.X)), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopRightExplode"))), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
-                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)((playerPosition.X - explosionOffset.X)), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomLeftExplode"))), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
-                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)((playerPosition.X + explosionOffset.X)), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), new Rectangle?(spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomRightExplode"))), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
+                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)(playerPosition.X - explosionOffset.X), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopLeftExplode")), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
+                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)(playerPosition.X + explosionOffset.X), (int)(playerPosition.Y - explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("TopRightExplode")), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
+                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)(playerPosition.X - explosionOffset.X), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomLeftExplode")), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
+                    sb.Draw(spriteSheet.Texture,          new Rectangle((int)(playerPosition.X + explosionOffset.X), (int)(playerPosition.Y + explosionOffset.Y), 45, 75), spriteSheet.SourceRectangle(spriteSheet.GetIndex("BottomRightExplode")), Color.White, 0, new Vector2(0,150), SpriteEffects.FlipHorizontally, 0);
                 }
                     //wipe originalPlayer sprite from screen
                     sb.Draw(playerSplatSprite, playerPosition, null, Color.White, 0, new Vector2(640, 360), explotionHittingScreenScale, SpriteEffects.None, 1);
@@ -535,11 +535,11 @@ namespace GameStateManagement
                 {
                     // explodeScale is added to the caller's scale; before a burst
                     // currentExplodeScaleFrame stays 0, so the added amount is 0.85.
-                    sb.Draw(spriteSheet.Texture, playerPosition, new Rectangle?(spriteSheet.SourceRectangle(spriteIndex)), Color.White, 0f, new Vector2(0, 150), explodeScale[currentExplodeScaleFrame] + scale, SpriteEffects.None, 1f);
+                    sb.Draw(spriteSheet.Texture, playerPosition, spriteSheet.SourceRectangle(spriteIndex), Color.White, 0f, new Vector2(0, 150), explodeScale[currentExplodeScaleFrame] + scale, SpriteEffects.None, 1f);
                 }
                 else
                 {
-                    sb.Draw(spriteSheet.Texture, playerPosition, new Rectangle?(spriteSheet.SourceRectangle(spriteIndex)), Color.White, 0f, new Vector2(0, 150), explodeScale[currentExplodeScaleFrame] + scale, SpriteEffects.FlipHorizontally, 1f);
+                    sb.Draw(spriteSheet.Texture, playerPosition, spriteSheet.SourceRectangle(spriteIndex), Color.White, 0f, new Vector2(0, 150), explodeScale[currentExplodeScaleFrame] + scale, SpriteEffects.FlipHorizontally, 1f);
                 }
             }
         }

@@ -67,7 +67,7 @@ namespace GameStateManagement
 			soundEffectInstances[1] = soundEffects[1].CreateInstance();
 			soundEffectInstances[1].Volume = 0.5f;
 			spriteBatch = ScreenManager.SpriteBatch;
-			background = content.Load<Texture2D>(("Backgrounds/theShop"));
+			background = content.Load<Texture2D>("Backgrounds/theShop");
 			Thread.Sleep(500);
 		}
 
@@ -236,13 +236,13 @@ namespace GameStateManagement
 			// so item 1 spans x 260 to 460.
 			spriteBatch.Draw(item1, new Rectangle(360, 325, 200, 200), null, Color.White, 0.0f, new Vector2(100, 100), SpriteEffects.None, 0f);
 			spriteBatch.DrawString(gameFont, Global.attributes[Global.item1InStore].cost.ToString(), new Vector2(325, 400), Color.Black, 0, new Vector2(0, 0), .8f, SpriteEffects.None, 0);
-			spriteBatch.DrawString(gameFont, Global.attributes[Global.item1InStore].description.ToString(), new Vector2(225, 500), Color.Black, 0, new Vector2(0, 0), .5f, SpriteEffects.None, 0);
+			spriteBatch.DrawString(gameFont, Global.attributes[Global.item1InStore].description, new Vector2(225, 500), Color.Black, 0, new Vector2(0, 0), .5f, SpriteEffects.None, 0);
 			spriteBatch.Draw(item2, new Rectangle(675, 325, 200, 200), null, Color.White, 0.0f, new Vector2(100, 100), SpriteEffects.None, 0f);
 			spriteBatch.DrawString(gameFont, Global.attributes[Global.item2InStore].cost.ToString(), new Vector2(640, 400), Color.Black, 0, new Vector2(0, 0), .8f, SpriteEffects.None, 0);
-			spriteBatch.DrawString(gameFont, Global.attributes[Global.item2InStore].description.ToString(), new Vector2(540, 500), Color.Black, 0, new Vector2(0, 0), .5f, SpriteEffects.None, 0);
+			spriteBatch.DrawString(gameFont, Global.attributes[Global.item2InStore].description, new Vector2(540, 500), Color.Black, 0, new Vector2(0, 0), .5f, SpriteEffects.None, 0);
 			spriteBatch.Draw(item3, new Rectangle(985, 325, 200, 200), null, Color.White, 0.0f, new Vector2(100, 100), SpriteEffects.None, 0f);
 			spriteBatch.DrawString(gameFont, Global.attributes[Global.item3InStore].cost.ToString(), new Vector2(950, 400), Color.Black, 0, new Vector2(0, 0), .8f, SpriteEffects.None, 0);
-			spriteBatch.DrawString(gameFont, Global.attributes[Global.item3InStore].description.ToString(), new Vector2(850, 500), Color.Black, 0, new Vector2(0, 0), .5f, SpriteEffects.None, 0);
+			spriteBatch.DrawString(gameFont, Global.attributes[Global.item3InStore].description, new Vector2(850, 500), Color.Black, 0, new Vector2(0, 0), .5f, SpriteEffects.None, 0);
 
 			spriteBatch.DrawString(gameFont, Global.amountOfMoney.ToString(), new Vector2(1000, 100), Color.Black);
 
