@@ -46,7 +46,7 @@ namespace GameStateManagement
         /// </summary>
         private const int INVINCIBLETIMELIMIT = 1;
         /// <summary>
-        /// Passed to shoes.CreateNewObject as its last argument.
+        /// The shoe slots that the loops moving and drawing the shoes walk through.
         /// </summary>
         private const int MAXSHOES = 1000;
         private const int MAXENEMYWEAPONS = 1000;
@@ -924,11 +924,11 @@ namespace GameStateManagement
 
                         if (SHOPITEMSTATUS.APPLIED == Global.attributes[Global.SHOPITEMS.GIANT].status)
                         {
-                            shoes.CreateNewObject(thePlayer.playerPosition.X + 25, thePlayer.playerPosition.Y - 100, facingRight, 600, MAXSHOES);
+                            shoes.CreateNewObject(thePlayer.playerPosition.X + 25, thePlayer.playerPosition.Y - 100, facingRight, 600, SHOESPEED);
                         }
                         else
                         {
-                            shoes.CreateNewObject(thePlayer.playerPosition.X + 10, thePlayer.playerPosition.Y - 50, facingRight, 600, MAXSHOES);
+                            shoes.CreateNewObject(thePlayer.playerPosition.X + 10, thePlayer.playerPosition.Y - 50, facingRight, 600, SHOESPEED);
                         }
 
                     }
@@ -941,11 +941,11 @@ namespace GameStateManagement
 
                         if (SHOPITEMSTATUS.APPLIED == Global.attributes[Global.SHOPITEMS.GIANT].status)
                         {
-                            shoes.CreateNewObject(thePlayer.playerPosition.X+25, thePlayer.playerPosition.Y-100, facingRight, 350, MAXSHOES);
+                            shoes.CreateNewObject(thePlayer.playerPosition.X+25, thePlayer.playerPosition.Y-100, facingRight, 350, SHOESPEED);
                         }
                         else
                         {
-                            shoes.CreateNewObject(thePlayer.playerPosition.X + 10, thePlayer.playerPosition.Y - 50, facingRight, 350, MAXSHOES);
+                            shoes.CreateNewObject(thePlayer.playerPosition.X + 10, thePlayer.playerPosition.Y - 50, facingRight, 350, SHOESPEED);
                         }
                     }
                 }
@@ -1378,7 +1378,7 @@ namespace GameStateManagement
                 }
                 // Only live shoes are moved and tested. One shoe is checked against all 100 slots
                 // of the six enemy groups, so it can register more than one hit in a frame.
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < MAXSHOES; i++)
                 {
                     if (shoes.GetStillAlive(i))
                     {
@@ -2548,7 +2548,7 @@ namespace GameStateManagement
                 spriteBatch.Draw(levelComplete, new Rectangle(440, 360, levelComplete.Width, levelComplete.Height), Color.White);
             }
 
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < MAXENEMYWEAPONS; i++)
             {
                 enemy1Weapons.DrawSpecific(spriteBatch, i, gameTime, false, 0.0f, false);
                 enemy3Weapons.DrawSpecific(spriteBatch, i, gameTime, false, 0.0f, false);
@@ -2599,7 +2599,7 @@ namespace GameStateManagement
 
             spriteBatch.Begin();
 
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < MAXSHOES; i++)
             {
                 shoes.DrawSpecific(spriteBatch, i, gameTime, false, 0.0f, false);
             }
