@@ -270,9 +270,9 @@ namespace GameStateManagement
         /// </summary>
         public void Draw(SpriteBatch sb, GameTime gameTime, bool jumping, bool standing, bool goingRight, bool shooting, bool skidding, float scale)
         {
-            // Total time, not elapsed time, so the animation frame comes from the clock. Example:
-            // at 20 fps and 1.37 s, 27 % 8 gives frame 3.
-            float elapsedTime = (float)gameTime.TotalGameTime.TotalSeconds;
+            // The animation frame comes from the game clock. Example: at 20 fps and 1.37 s, 27 % 8
+            // gives frame 3.
+            float totalTime = (float)gameTime.TotalGameTime.TotalSeconds;
             int frameRate = 20;
             int numberOfFrame = 8;
             // Default index; animated branches add an offset on top of it, so the result is this
@@ -358,15 +358,15 @@ namespace GameStateManagement
                     {
                         // Cycles 10 frames, so each weight's stand set must hold 10 consecutive
                         // sprite sheet entries.
-                        spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerStand1");
+                        spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerStand1");
                     }
                     else if (2 == weight || 3 == weight)
                     {
-                        spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerStand1");
+                        spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerStand1");
                     }
                     else
                     {
-                        spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayerStand1");
+                        spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayerStand1");
                     }
                 }
             }
@@ -400,7 +400,7 @@ namespace GameStateManagement
                             {
                                 // Cycles 8 frames, so each shoot and run set must hold 8
                                 // consecutive sprite sheet entries.
-                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerShoot1");
+                                spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayerShoot1");
                             }                            
                         }
                         else
@@ -415,7 +415,7 @@ namespace GameStateManagement
                             }
                             else
                             {
-                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayer1");
+                                spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("skinnyPlayer1");
                             }
                         }
                     }
@@ -445,7 +445,7 @@ namespace GameStateManagement
                             else
                             {
                                 //Ready to play shooting sprites
-                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerShoot1");
+                                spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayerShoot1");
                             }
                         }
                         else
@@ -458,7 +458,7 @@ namespace GameStateManagement
                             else
                             {
                                 //Ready to play running sprites
-                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayer1");
+                                spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("mediumPlayer1");
                             }
                         }                        
                     }
@@ -488,7 +488,7 @@ namespace GameStateManagement
                             }
                             else
                             {
-                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayerShoot1");
+                                spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayerShoot1");
                             }
                         }
                         else
@@ -500,7 +500,7 @@ namespace GameStateManagement
                             }
                             else
                             {
-                                spriteIndex += (int)(elapsedTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayer1");
+                                spriteIndex += (int)(totalTime * frameRate) % numberOfFrame + spriteSheet.GetIndex("fatPlayer1");
                             }
                         }
                     }
